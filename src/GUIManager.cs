@@ -662,20 +662,19 @@ public class GUIManager : MonoBehaviour
         }
     }
 	
+	/// <summary>
+	/// The time scale is reset first, as in CloseButton: the pause and quit windows set it to 0,
+	/// and the wait in ReplayBtn follows it.
+	/// </summary>
 	public void ReplayButton()
     {
+		Time.timeScale = 1;
 		StartCoroutine("ReplayBtn");
     }
 	
-	/// <summary>
-	/// ReplayBtn is started from ReplayButton. Any open window keeps time frozen, but the wait
-	/// below follows the time scale.
-	/// </summary>
 	IEnumerator ReplayBtn()
     {
 		checkAds = false;
-		// WaitForSeconds follows the time scale, so a replay started while timeScale is 0 does not
-		// get past this wait.
 		yield return new WaitForSeconds(1);
 		QuitWindow.SetActive(false);
 		Application.LoadLevel(Application.loadedLevel);
