@@ -269,6 +269,7 @@ namespace UnityEngine
 			roots.Clear();
 			routines.Clear();
 			destroyed.Clear();
+			levelToLoad = -1;
 			loadedLevel = index;
 			Debug.Log("LoadLevel " + index + " (" + sceneNames[index] + ")");
 			building = true;

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -22,6 +23,7 @@ static class Play
 	{
 		Environment.SetEnvironmentVariable("LANG", lang);
 		Console.SetOut(Output = new StringWriter());
+		// The statics as a new process has them.
 		PlayerPrefs.DeleteAll();
 		Time.timeScale = 1;
 		GUIMenu.LevelChoose = 0;
@@ -29,6 +31,7 @@ static class Play
 		GUIMenu.Difficulty = 0;
 		GameConfig.SMS_VERSION = false;
 		Player.quit = false;
+		typeof(RanManager).GetField("ranManager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		Program.Start();
 	}
 
