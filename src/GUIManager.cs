@@ -444,6 +444,11 @@ public class GUIManager : MonoBehaviour
 				starTb2.SetActive(true);
 				starTb3.SetActive(true);
 				break;
+			default:
+				starTb1.SetActive(false);
+				starTb2.SetActive(false);
+				starTb3.SetActive(false);
+				break;
 		}
         yield return null;
     }

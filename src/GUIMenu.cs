@@ -275,8 +275,6 @@ public class GUIMenu : MonoBehaviour
 			TextGAME.HelpTable.text = "Help";
 			TextGAME.HelpText.text = "You choose two identical objects according to the following rules";
 			TextGAME.QuitText.text = "Do you readlly want to quit?";
-            // BuyLevelText is set only for English, so after switching to Vietnamese it keeps
-            // whatever text it had.
             TextGAME.BuyLevelText.text = "Do you want to buy level?";
             TextGAME.btnReload.text="Reload";
             TextGAME.btnTime.text="Time";
@@ -309,6 +307,7 @@ public class GUIMenu : MonoBehaviour
 			TextGAME.HelpTable.text = "Hướng dẫn";
 			TextGAME.HelpText.text = "Bạn phải chọn hai con thú giống nhau theo một trong các quy tắc sau";
 			TextGAME.QuitText.text = "Bạn có muốn thoát trò chơi?";
+            TextGAME.BuyLevelText.text = "Bạn có muốn mua cửa này?";
             TextGAME.btnReload.text="Đảo";
             TextGAME.btnTime.text="Thời gian";
             TextGAME.btnHint.text="Trợ giúp";

@@ -52,6 +52,9 @@ public class PlayerPrefEncryption : MonoBehaviour {
 	public static float GetFloat(string key)
 	{
 		string a = PlayerPrefs.GetString (key);
+		// As in GetInt, a missing key gives an empty string, which returns 0.
+		if (a == null || a.Length <= 0)
+			return 0;
 		float b = float.Parse(Crypto.Decrypt (a));
 		return b;
 	}

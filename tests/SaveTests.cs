@@ -19,6 +19,7 @@ public class SaveTests
 		Assert.Equal(7, PlayerPrefEncryption.GetInt("missing", 7));
 		Assert.Equal("", PlayerPrefEncryption.GetString("missing"));
 		Assert.Equal(0, PlayerPrefEncryption.GetInt("missing"));
+		Assert.Equal(0f, PlayerPrefEncryption.GetFloat("missing"));
 	}
 
 	[Fact]
