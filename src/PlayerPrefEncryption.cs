@@ -21,16 +21,12 @@ public class PlayerPrefEncryption : MonoBehaviour {
 	/// </summary>
 	public static void SetString(string key, string _value)
 	{
-		string a = Crypto.Encrypt (_value);
-		PlayerPrefs.SetString (key, a);
+		PlayerPrefs.SetString (key, Crypto.Encrypt (_value));
 	}
 
 	public static string GetString(string key)
 	{
-		string a = PlayerPrefs.GetString (key);
-		string b = Crypto.Decrypt (a);
-		return b;
-
+		return Crypto.Decrypt (PlayerPrefs.GetString (key));
 	}
 
 	/// <summary>
@@ -38,53 +34,46 @@ public class PlayerPrefEncryption : MonoBehaviour {
 	/// Decrypt call.
 	/// </summary>
 	public static string GetString(string key, string default_value) {
-		string d = Crypto.Encrypt(default_value.ToString());
-		string a = Crypto.Decrypt(PlayerPrefs.GetString(key, d));
-		return a;
+		string encryptedDefault = Crypto.Encrypt(default_value);
+		return Crypto.Decrypt(PlayerPrefs.GetString(key, encryptedDefault));
 	}
 
 	public static void SetFloat(string key, float _value)
 	{
-		string a = Crypto.Encrypt (_value.ToString ());
-		PlayerPrefs.SetString (key, a);
+		PlayerPrefs.SetString (key, Crypto.Encrypt (_value.ToString ()));
 	}
 
 	public static float GetFloat(string key)
 	{
-		string a = PlayerPrefs.GetString (key);
+		string encrypted = PlayerPrefs.GetString (key);
 		// As in GetInt, a missing key gives an empty string, which returns 0.
-		if (a == null || a.Length <= 0)
+		if (encrypted == null || encrypted.Length <= 0)
 			return 0;
-		float b = float.Parse(Crypto.Decrypt (a));
-		return b;
+		return float.Parse(Crypto.Decrypt (encrypted));
 	}
 
 	public static float GetFloat(string key, float default_value) {
-		string d = Crypto.Encrypt(default_value.ToString());
-		string a = Crypto.Decrypt(PlayerPrefs.GetString(key, d));
-		return float.Parse(a);
+		string encryptedDefault = Crypto.Encrypt(default_value.ToString());
+		return float.Parse(Crypto.Decrypt(PlayerPrefs.GetString(key, encryptedDefault)));
 	}
 
 	public static void SetInt(string key, int _value)
 	{
-		string a = Crypto.Encrypt (_value.ToString ());
-		PlayerPrefs.SetString (key, a);
+		PlayerPrefs.SetString (key, Crypto.Encrypt (_value.ToString ()));
 	}
 
 	public static int GetInt(string key)
 	{
-		string a = PlayerPrefs.GetString (key);
+		string encrypted = PlayerPrefs.GetString (key);
 		// A missing key gives an empty string, which returns 0 without decrypting or parsing.
-		if (a == null || a.Length <= 0)
+		if (encrypted == null || encrypted.Length <= 0)
 			return 0;
-		int b = int.Parse(Crypto.Decrypt (a));
-		return b;
+		return int.Parse(Crypto.Decrypt (encrypted));
 	}
 
 	public static int GetInt(string key, int default_value){
-		string d = Crypto.Encrypt (default_value.ToString ());
-		string a = Crypto.Decrypt (PlayerPrefs.GetString (key, d));
-		return int.Parse (a);
+		string encryptedDefault = Crypto.Encrypt (default_value.ToString ());
+		return int.Parse (Crypto.Decrypt (PlayerPrefs.GetString (key, encryptedDefault)));
 	}
 
 	/// <summary>
