@@ -427,7 +427,7 @@ public class GUIMenu : MonoBehaviour
 	/// </summary>
 	IEnumerator Level1Btn()
 	{
-        loadingFake.gameObject.SetActive(true);
+        loadingFake.SetActive(true);
 		yield return new WaitForSeconds (2);
         GoogleAdmob.ins.showAdsGG();
 		Application.LoadLevel (1);
@@ -541,9 +541,9 @@ public class GUIMenu : MonoBehaviour
 		PlayerPrefs.Save ();
 		// Slider 0 to 1 is split into thirds for the icon, e.g. 0.5 shows level 2 and exactly 0
 		// shows the muted icon.
-		if (VolumeSlider.value > 0.6666667f) {
+		if (VolumeSlider.value > 2f / 3f) {
 			VolumeSprite.spriteName = "media-volume-3";
-		} else if (VolumeSlider.value > 0.33333334f) {
+		} else if (VolumeSlider.value > 1f / 3f) {
 			VolumeSprite.spriteName = "media-volume-2";
 		
 		} else if (VolumeSlider.value > 0f) {
